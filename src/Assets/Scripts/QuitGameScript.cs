@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class QuitGameScript : MonoBehaviour
+{
+    public void exitGame()
+    {
+        Application.Quit();
+    }
+}

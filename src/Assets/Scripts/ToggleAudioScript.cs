@@ -15,8 +15,8 @@ public class ToggleAudioScript : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        changeImage(musicKey);
-        changeImage(effectKey);
+        if (_toggleMusic) changeImage(musicKey);
+        if (_toggleEffect) changeImage(effectKey);
     }
 
     public void toggle()

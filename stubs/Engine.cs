@@ -141,7 +141,8 @@ namespace UnityEngine
             Physics();
             Each(component => component.started, "Update");
             foreach (var (routine, state) in MonoBehaviour.routines.ToArray())
-                if (routine.owner.gameObject.activeInHierarchy && state.resumeAt <= Time.realtime && MonoBehaviour.routines.ContainsKey(routine)) MonoBehaviour.Resume(routine);
+                if (routine.owner.gameObject.destroyed) MonoBehaviour.routines.Remove(routine);
+                else if (routine.owner.gameObject.activeInHierarchy && state.resumeAt <= Time.realtime && MonoBehaviour.routines.ContainsKey(routine)) MonoBehaviour.Resume(routine);
             objects.RemoveAll(o => o.destroyed);
         }
 

@@ -13,7 +13,6 @@ using Object = UnityEngine.Object;
 
 public static class Player
 {
-    const string Help = "commands: move X Y | pause | wait S | click NAME | hover NAME | leave NAME";
     static bool quit;
 
     public static void Main()
@@ -65,7 +64,6 @@ public static class Player
                 button.GetComponent<ButtonAnimationScript>().downAnimation();
                 break;
             default:
-                Console.WriteLine(Help);
                 return;
         }
         Engine.Frame(0);

@@ -104,11 +104,14 @@ public class GameTests
     {
         Open("Menu", "click Music", "click Effects");
         var audio = AudioManagerScript.instance;
-        Assert.StartsWith("Game", Run("click Play"));
-        Assert.StartsWith("Menu | Music On, Effects Off", Run("move 0 1", "pause", "click Menu"));
+        Assert.StartsWith("Game", Run("click Play", "move 0 1"));
+        PassPipe(4);
+        Assert.StartsWith("Menu | Music On, Effects Off", Run("pause", "click Menu"));
         Assert.False(PauseMenuScript.isPaused);
         Assert.Equal(1, Time.timeScale);
         Assert.Same(audio, Assert.Single(Object.FindObjectsOfType<AudioManagerScript>()));
+        Run("click Play");
+        Assert.Equal((0, 2f, .01f), (ScoreScript.playerScore, ObjectScript.moveSpeed, Parallax.animationSpeed));
     }
 
     [Fact]
@@ -116,6 +119,8 @@ public class GameTests
     {
         Assert.Matches("time 0 .* press to start \\(alpha 0\\)", Open("Game", "wait 0.25"));
         Assert.Contains("press to start (alpha 1)", Run("wait 0.5"));
+        GameObject.Find("PressToStart").GetComponent<TMPro.TMP_Text>().color = new Color(1, 1, 1, .5f);
+        Assert.Contains("(alpha 0)", Run("wait 0.5"));
         var status = Run("move 0 1");
         Assert.StartsWith("Game | time 1", status);
         Assert.DoesNotContain("press to start", status);
@@ -153,11 +158,6 @@ public class GameTests
         Assert.Contains("score 1,", PassPipe(0));
         Assert.Contains("sound: point", output.ToString());
         Assert.Equal(1, PlayerPrefs.GetInt("highscore", 0));
-    }
-
-    [Fact]
-    public void AHighscoreIsSavedOnlyWhenBeatenAndShownAtTheNextStart()
-    {
         PlayerPrefs.SetInt("highscore", 3);
         Open("Game", "move 0 1");
         Assert.Contains("score 2, Highscore: 3", PassPipe(1));

@@ -27,6 +27,7 @@ public class BlinkText : MonoBehaviour
                     break;
 
                 case "1":
+                default:
                     text.color = new Color(text.color.r, text.color.g, text.color.b, 0f);
                     yield return new WaitForSecondsRealtime(waitTime);
                     break;

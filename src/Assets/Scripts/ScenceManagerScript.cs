@@ -36,5 +36,8 @@ public class ScenceManagerScript : MonoBehaviour
     public void changeScene(string sceneName)
     {
         SceneManager.LoadScene(sceneName);
+        ScoreScript.playerScore = 0;
+        ObjectScript.moveSpeed = 2;
+        Parallax.animationSpeed = .01f;
     }
 }

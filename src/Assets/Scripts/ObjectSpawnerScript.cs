@@ -34,10 +34,10 @@ public class ObjectSpawnerScript : MonoBehaviour
     {
         // randomize objects position in a volume
 
-        float higheast = transform.position.y + heightOffset;
+        float highest = transform.position.y + heightOffset;
         float lowest = transform.position.y - heightOffset;
 
-        Instantiate(objectName, new Vector3(transform.position.x, Random.Range(lowest, higheast), 0), transform.rotation);
+        Instantiate(objectName, new Vector3(transform.position.x, Random.Range(lowest, highest), 0), transform.rotation);
     }
 
 

@@ -23,7 +23,7 @@ public class ScoreScript : MonoBehaviour
         highscoreText.text = "Highscore: " + highscore.ToString();
     }
 
-    // new function that lets you test out increastring the score in the inspector.
+    // new function that lets you test out increasing the score in the inspector.
     [ContextMenu("Increase score")]
 
     // lets us add score from another script and changes the score text to the playerScore
